@@ -449,9 +449,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool dtz(aiz* a, aiz* _Right)
 	{
-		// True when the two positions differ. The byte comparison is negated, unlike duj, which
-		// tests equality.
-		return (byte)((*(int*)a == *(int*)_Right) ? 1u : 0u) == 0;
+		// True when the two positions differ, unlike duj, which tests equality.
+		return *(int*)a != *(int*)_Right;
 	}
 
 	internal static unsafe ajb* dub(aja* a)
@@ -509,7 +508,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool duj(aiz* a, aiz* _Right)
 	{
-		return (byte)((*(int*)a == *(int*)_Right) ? 1u : 0u) != 0;
+		return *(int*)a == *(int*)_Right;
 	}
 
 	internal static unsafe aja* dua(aja* a)
@@ -868,7 +867,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool dwf(ajo* a, ajo* _Right)
 	{
-		return (byte)((*(int*)a == *(int*)_Right) ? 1u : 0u) == 0;
+		return *(int*)a != *(int*)_Right;
 	}
 
 	internal static unsafe aij* dwh(ajp* a)
@@ -891,7 +890,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool dwk(ajr* a, ajr* _Right)
 	{
-		return (byte)((*(int*)a == *(int*)_Right) ? 1u : 0u) == 0;
+		return *(int*)a != *(int*)_Right;
 	}
 
 	internal static unsafe ajt* dwm(ajs* a)
@@ -976,7 +975,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool dwx(ajo* a, ajo* _Right)
 	{
-		return (byte)((*(int*)a == *(int*)_Right) ? 1u : 0u) != 0;
+		return *(int*)a == *(int*)_Right;
 	}
 
 	internal static unsafe ajp* dwg(ajp* a)
@@ -1014,7 +1013,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool dxd(ajr* a, ajr* _Right)
 	{
-		return (byte)((*(int*)a == *(int*)_Right) ? 1u : 0u) != 0;
+		return *(int*)a == *(int*)_Right;
 	}
 
 	internal static unsafe ajs* dwl(ajs* a)
@@ -1269,7 +1268,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool dys(bo* a, bo* _Right)
 	{
-		return (byte)((*(int*)a == *(int*)_Right) ? 1u : 0u) != 0;
+		return *(int*)a == *(int*)_Right;
 	}
 
 	internal static unsafe bo* dyt(bo* a)
