@@ -565,14 +565,14 @@ internal partial class Module1
 				do
 				{
 					dvz(ptr2);
-					ptr2 = (ajb*)((long)ptr2 + 4L);
+					ptr2 = (ajb*)((byte*)ptr2 + 4);
 				}
 				while (ptr2 != ptr);
 			}
 			num = *(uint*)a;
 			// The capacity in slots comes from end and first, not from last. For example, first =
 			// 0x1000 and end = 0x1010 free 4 slots even if only 2 are in use.
-			bzl((void*)num, (uint)((int)((uint)(*(int*)((byte*)a + 8)) - num) >> 2), 4u);
+			bzl((void*)num, (uint)((*(int*)((byte*)a + 8) - (int)num) >> 2), 4u);
 			*(int*)a = 0;
 			*(int*)((byte*)a + 4) = 0;
 			*(int*)((byte*)a + 8) = 0;
@@ -659,7 +659,7 @@ internal partial class Module1
 			do
 			{
 				dvz(ptr);
-				ptr = (ajb*)((long)ptr + 4L);
+				ptr = (ajb*)((byte*)ptr + 4);
 			}
 			while (ptr != _Last);
 		}
@@ -704,7 +704,7 @@ internal partial class Module1
 			do
 			{
 				dvz(ptr);
-				ptr = (ajb*)((long)ptr + 4L);
+				ptr = (ajb*)((byte*)ptr + 4);
 			}
 			while (ptr != _Last);
 		}
@@ -749,7 +749,7 @@ internal partial class Module1
 			do
 			{
 				dvz(_First);
-				_First = (ajb*)((long)_First + 4L);
+				_First = (ajb*)((byte*)_First + 4);
 			}
 			while (_First != _Last);
 		}
