@@ -21,21 +21,20 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void drs(ahe* _First, ahe* _Last, ahc* _Al, cp param3)
 	{
-		ahe* ptr = _First;
 		// An empty range is caught here, because the loop body would otherwise read before
 		// testing.
-		if (ptr != _Last)
+		if (_First != _Last)
 		{
-			ahe* ptr2 = (ahe*)((byte*)ptr + 4);
+			ahe* blockWord = (ahe*)((byte*)_First + 4);
 			while (true)
 			{
-				uint num = *(uint*)ptr2;
+				uint num = *(uint*)blockWord;
 				if (num != 0)
 				{
 					cts(num);
 				}
-				ptr2 = (ahe*)((byte*)ptr2 + 8);
-				if ((ahe*)((byte*)ptr2 - 4) == _Last)
+				blockWord = (ahe*)((byte*)blockWord + 8);
+				if ((ahe*)((byte*)blockWord - 4) == _Last)
 				{
 					break;
 				}
@@ -653,15 +652,14 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void dvd(ajc* a, ajb* _First, ajb* _Last)
 	{
-		ajb* ptr = _First;
-		if (ptr != _Last)
+		if (_First != _Last)
 		{
 			do
 			{
-				dvz(ptr);
-				ptr = (ajb*)((byte*)ptr + 4);
+				dvz(_First);
+				_First = (ajb*)((byte*)_First + 4);
 			}
-			while (ptr != _Last);
+			while (_First != _Last);
 		}
 	}
 
@@ -698,15 +696,14 @@ internal partial class Module1
 
 	internal static unsafe void dvl(ajb* _First, ajb* _Last, ajh* _Al)
 	{
-		ajb* ptr = _First;
-		if (ptr != _Last)
+		if (_First != _Last)
 		{
 			do
 			{
-				dvz(ptr);
-				ptr = (ajb*)((byte*)ptr + 4);
+				dvz(_First);
+				_First = (ajb*)((byte*)_First + 4);
 			}
-			while (ptr != _Last);
+			while (_First != _Last);
 		}
 	}
 
@@ -810,10 +807,9 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void dvz(ajb* a)
 	{
-		uint num = *(uint*)a;
-		if (num != 0)
+		SMARTAttribute* attribute = (SMARTAttribute*)(*(uint*)a);
+		if (attribute != null)
 		{
-			SMARTAttribute* attribute = (SMARTAttribute*)num;
 			eot(attribute);
 			delete(attribute, 88u);
 		}
