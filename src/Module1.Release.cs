@@ -57,15 +57,15 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint dgp(AttributeCollection* a, Attribute* format)
 	{
-		int* ptr = (int*)(*(int*)a);
-		int* ptr2 = (int*)(*(int*)((byte*)a + 4));
-		uint num = 0;
-		while (ptr != ptr2 && *ptr != (int)format)
+		int* slot = (int*)(*(int*)a);
+		int* last = (int*)(*(int*)((byte*)a + 4));
+		uint index = 0;
+		while (slot != last && *slot != (int)format)
 		{
-			ptr++;
-			num++;
+			slot++;
+			index++;
 		}
-		return num;
+		return index;
 	}
 
 	internal static unsafe void dzq(ix* a)

@@ -175,45 +175,45 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Bit 0 of A_0 decides whether the 8-byte storage is also freed. Without it only the inner
+	/// Bit 0 of flags decides whether the 8-byte storage is also freed. Without it only the inner
 	/// word is released and the memory stays with the caller. The pointer is returned either way.
 	/// </summary>
-	internal static unsafe void* dsj(agt* a, uint A_0)
+	internal static unsafe void* dsj(agt* a, uint flags)
 	{
 		uint num = *(uint*)((byte*)a + 4);
 		if (num != 0)
 		{
 			cts(num);
 		}
-		if ((A_0 & 1) != 0)
+		if ((flags & 1) != 0)
 		{
 			delete(a, 8u);
 		}
 		return a;
 	}
 
-	internal static unsafe void* dsk(agx* a, uint A_0)
+	internal static unsafe void* dsk(agx* a, uint flags)
 	{
 		uint num = *(uint*)((byte*)a + 4);
 		if (num != 0)
 		{
 			cts(num);
 		}
-		if ((A_0 & 1) != 0)
+		if ((flags & 1) != 0)
 		{
 			delete(a, 8u);
 		}
 		return a;
 	}
 
-	internal static unsafe void* dsl(ahe* a, uint A_0)
+	internal static unsafe void* dsl(ahe* a, uint flags)
 	{
 		uint num = *(uint*)((byte*)a + 4);
 		if (num != 0)
 		{
 			cts(num);
 		}
-		if ((A_0 & 1) != 0)
+		if ((flags & 1) != 0)
 		{
 			delete(a, 8u);
 		}
@@ -274,10 +274,10 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void* dss(aii* a, uint A_0)
+	internal static unsafe void* dss(aii* a, uint flags)
 	{
 		dsu(a);
-		if ((A_0 & 1) != 0)
+		if ((flags & 1) != 0)
 		{
 			delete(a, 4u);
 		}
@@ -368,10 +368,10 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe void* dtl(aiu* a, uint A_0)
+	internal static unsafe void* dtl(aiu* a, uint flags)
 	{
 		dtn(a);
-		if ((A_0 & 1) != 0)
+		if ((flags & 1) != 0)
 		{
 			delete(a, 4u);
 		}
@@ -553,25 +553,25 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void duq(ajc* a)
 	{
-		uint num = *(uint*)a;
-		if (num != 0)
+		uint first = *(uint*)a;
+		if (first != 0)
 		{
-			ajb* ptr = (ajb*)(*(int*)((byte*)a + 4));
-			ajb* ptr2 = (ajb*)num;
-			if (ptr2 != ptr)
+			ajb* last = (ajb*)(*(int*)((byte*)a + 4));
+			ajb* slot = (ajb*)first;
+			if (slot != last)
 			{
 				// Destroys each owned 4-byte slot in [first, last) before the storage is returned.
 				do
 				{
-					dvz(ptr2);
-					ptr2 = (ajb*)((byte*)ptr2 + 4);
+					dvz(slot);
+					slot = (ajb*)((byte*)slot + 4);
 				}
-				while (ptr2 != ptr);
+				while (slot != last);
 			}
-			num = *(uint*)a;
+			first = *(uint*)a;
 			// The capacity in slots comes from end and first, not from last. For example, first =
 			// 0x1000 and end = 0x1010 free 4 slots even if only 2 are in use.
-			bzl((void*)num, (uint)((*(int*)((byte*)a + 8) - (int)num) >> 2), 4u);
+			bzl((void*)first, (uint)((*(int*)((byte*)a + 8) - (int)first) >> 2), 4u);
 			*(int*)a = 0;
 			*(int*)((byte*)a + 4) = 0;
 			*(int*)((byte*)a + 8) = 0;
@@ -713,10 +713,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe byte dvm(Attribute* a)
 	{
-		Payload* payload_0 = (Payload*)((byte*)a + 72);
-		if (ele(payload_0) != 0)
+		Payload* payload = (Payload*)((byte*)a + 72);
+		if (ele(payload) != 0)
 		{
-			return dtx(payload_0);
+			return dtx(payload);
 		}
 		return 0;
 	}
@@ -791,10 +791,10 @@ internal partial class Module1
 		dvz(_Ptr);
 	}
 
-	internal static unsafe void* dvy(ajb* a, uint A_0)
+	internal static unsafe void* dvy(ajb* a, uint flags)
 	{
 		dvz(a);
-		if ((A_0 & 1) != 0)
+		if ((flags & 1) != 0)
 		{
 			delete(a, 4u);
 		}
@@ -833,12 +833,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// eot always runs. Bit 0 of A_0 decides only whether the 88 bytes are also freed.
+	/// eot always runs. Bit 0 of flags decides only whether the 88 bytes are also freed.
 	/// </summary>
-	internal static unsafe void* dwc(SMARTAttribute* a, uint A_0)
+	internal static unsafe void* dwc(SMARTAttribute* a, uint flags)
 	{
 		eot(a);
-		if ((A_0 & 1) != 0)
+		if ((flags & 1) != 0)
 		{
 			delete(a, 88u);
 		}
@@ -850,10 +850,10 @@ internal partial class Module1
 		return (ajn*)a;
 	}
 
-	internal static unsafe void* dwe(Payload* a, uint A_0)
+	internal static unsafe void* dwe(Payload* a, uint flags)
 	{
 		elc(a);
-		if ((A_0 & 1) != 0)
+		if ((flags & 1) != 0)
 		{
 			delete(a, 8u);
 		}
@@ -1186,10 +1186,10 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void* dyd(akt* a, uint A_0)
+	internal static unsafe void* dyd(akt* a, uint flags)
 	{
 		dyf(a);
-		if ((A_0 & 1) != 0)
+		if ((flags & 1) != 0)
 		{
 			delete(a, 4u);
 		}
